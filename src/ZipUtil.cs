@@ -1,0 +1,95 @@
+namespace DSSaveEditor
+{
+    using ICSharpCode.SharpZipLib.Core;
+    using ICSharpCode.SharpZipLib.Zip;
+    using System.IO;
+
+    internal class ZipUtil
+    {
+        public static string GetAsZipFile(string[] filePaths)
+        {
+            // GetTempFileName reserves a unique name by creating an empty file; it is deleted so
+            // File.Create below starts the archive at that path.
+            string tempFileName = Path.GetTempFileName();
+            File.Delete(tempFileName);
+            ZipOutputStream outputStream = new ZipOutputStream(File.Create(tempFileName));
+            // With Zip64 off, entries get only standard ZIP headers.
+            outputStream.UseZip64 = UseZip64.Off;
+            // One 4 KB buffer is reused for every file copy.
+            byte[] buffer = new byte[0x1000];
+            foreach (string str2 in filePaths)
+            {
+                FileStream inputStream = File.OpenRead(str2);
+                try
+                {
+                    ZipEntry entry = new ZipEntry(Path.GetFileName(str2));
+                    outputStream.PutNextEntry(entry);
+                    StreamUtils.Copy(inputStream, outputStream, buffer);
+                }
+                finally
+                {
+                    inputStream.Close();
+                }
+            }
+            outputStream.Finish();
+            outputStream.Close();
+            return tempFileName;
+        }
+
+        public static string GetAsZipFile(string[] filePaths, OnZipProgress onProgress)
+        {
+            // The returned path ends in ".zip" and so differs from the name GetTempFileName
+            // created.
+            string tempFileName = Path.GetTempFileName() + ".zip";
+            File.Delete(tempFileName);
+            ZipOutputStream outputStream = new ZipOutputStream(File.Create(tempFileName));
+            outputStream.UseZip64 = UseZip64.Off;
+            byte[] buffer = new byte[0x1000];
+            int progress = 0;
+            foreach (string str2 in filePaths)
+            {
+                FileStream inputStream = File.OpenRead(str2);
+                string fileName = Path.GetFileName(str2);
+                try
+                {
+                    ZipEntry entry;
+                    // Only files whose immediate parent folder is named "root" keep that folder in
+                    // the archive; all others go to the top level.
+                    if (Path.GetFileName(Path.GetDirectoryName(str2)) == "root")
+                    {
+                        entry = new ZipEntry("root/" + fileName);
+                    }
+                    else
+                    {
+                        entry = new ZipEntry(fileName);
+                    }
+                    outputStream.PutNextEntry(entry);
+                    StreamUtils.Copy(inputStream, outputStream, buffer);
+                    // Reported before the count is incremented, so 4 files give 0, 25, 50, 75 and
+                    // never 100. An empty array gives no callbacks.
+                    onProgress((progress * 100) / filePaths.Length);
+                }
+                finally
+                {
+                    inputStream.Close();
+                }
+                progress++;
+            }
+            outputStream.Finish();
+            outputStream.Close();
+            return tempFileName;
+        }
+
+        public static string Get3DSSeTempFolder()
+        {
+            string tempFolder = Util.GetTempFolder();
+            if (!Directory.Exists(tempFolder))
+            {
+                Directory.CreateDirectory(tempFolder);
+            }
+            return tempFolder;
+        }
+
+        public delegate void OnZipProgress(int progress);
+    }
+}
