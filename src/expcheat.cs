@@ -249,4 +249,26 @@ namespace DSSaveEditor
             return count;
         } 
     }
+
+    public class GameFile
+    {
+        public GameFile()
+        {
+            this.Cheats = new List<CheatItem>();
+        }
+
+        public string Name { get; set; }
+        public List<CheatItem> Cheats { get; set; }
+
+        internal static GameFile Copy(GameFile file)
+        {
+            GameFile newFile = new GameFile();
+            newFile.Name = file.Name;
+            foreach (CheatItem cheat in file.Cheats)
+            {
+                newFile.Cheats.Add(CheatItem.Copy(cheat));
+            }
+            return newFile;
+        }
+    }
 }
