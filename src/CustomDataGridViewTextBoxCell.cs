@@ -41,13 +41,14 @@ namespace DSSaveEditor
             if (textBox == null)
                 return;
             // The editing control gets the inner text before the base detach. The cell value is
-            // set after it. The hosted container is then cleared so the next edit builds a new
-            // one.
-            DataGridView.EditingControl.Text = textBox.Text;
+            // set after it. The hosted container is then cleared, through the control held from
+            // before the detach, so the next edit builds a new one.
+            Control editingControl = DataGridView.EditingControl;
+            editingControl.Text = textBox.Text;
             base.DetachEditingControl();
             DataGridView.CurrentCell.Value = textBox.Text;
 
-            (DataGridView.EditingControl as TextBox).Controls.Clear();
+            (editingControl as TextBox).Controls.Clear();
         }
 
 
@@ -134,7 +135,7 @@ namespace DSSaveEditor
                 // Parent.Parent is the editing control (box, container, editing control). Turning
                 // it red marks focus.
                 textBox.Parent.Parent.BackColor = Color.Red;
-                DataGridView.EditingPanel.BackColor = Color.FromArgb(255, 127, 127);
+                DataGridView.EditingControl.Parent.BackColor = Color.FromArgb(255, 127, 127);
             }
 
             // Requires the current cell's Tag to be a CheatItem with at least one code. Only the
