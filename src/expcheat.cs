@@ -81,13 +81,14 @@ namespace DSSaveEditor
         public string ToString(List<string> selectedSaveFiles)
         {
             string strResult = "<files><game>" + Code + "</game>";
+            foreach (string file in selectedSaveFiles)
+                strResult += "<file><filename>" + file + "</filename></file>";
             return strResult + "</files>";
         }
 
         public string ToString(bool bSelectedCheatFilesOnly)
         {
-            string strResult = "<files><game>" + Code + "</game>";            
-            return strResult + "</files>";
+            return ToString(GetSaveFiles(bSelectedCheatFilesOnly));
         }
 
         internal static GameItem Copy(GameItem gameItem)
@@ -156,6 +157,14 @@ namespace DSSaveEditor
         internal List<string> GetSaveFiles(bool bOnlySelectedCheats)
         {
             List<string> files = new List<string>();
+            foreach (GameFolder folder in this.GameFolders)
+            {
+                foreach (GameFile file in folder.GameFiles)
+                {
+                    if (!bOnlySelectedCheats || file.Cheats.Exists(cheat => cheat.Selected))
+                        files.Add(file.Name);
+                }
+            }
             return files;
 
         }
@@ -206,7 +215,7 @@ namespace DSSaveEditor
             // If no cheat in any file is selected, the result is an empty string rather than a
             // list of bare file entries.
             if (iSelected > 0)
-                return strCheats;
+                return strCheats + "</files>";
 
             return "";
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Xml;
 using DSCommunicator;
 using Xunit;
 
@@ -95,12 +96,24 @@ namespace DSSaveEditor.Tests
         }
 
         [Fact]
+        public void ToStringListsAllFilesOrThoseWithSelectedCheats()
+        {
+            var game = Game(new[] { File("a.dat", Cheat("1", false)), File("b.dat", Cheat("2", true)) },
+                            new[] { File("c.dat") });
+
+            Assert.Equal("<files><game>ABCD</game><file><filename>a.dat</filename></file><file><filename>b.dat</filename></file>"
+                + "<file><filename>c.dat</filename></file></files>", game.ToString());
+            Assert.Equal("<files><game>ABCD</game><file><filename>b.dat</filename></file></files>", game.ToString(true));
+        }
+
+        [Fact]
         public void SelectedUserCheatsNeedOneFolderAndASelectedCheat()
         {
             var game = Game(new[] { File("a.dat", Cheat("1", true, "1111", "2222"), Cheat("2", false, "3333")), File("b.dat") });
 
             Assert.Equal("<files><file><filename>a.dat</filename><cheats>1111</cheats><cheats>2222</cheats></file>"
-                + "<file><filename>b.dat</filename></file>", game.GetSelectedUserCheats());
+                + "<file><filename>b.dat</filename></file></files>", game.GetSelectedUserCheats());
+            new XmlDocument().LoadXml(game.GetSelectedUserCheats());
             game.GameFolders[0].GameFiles[0].Cheats[0].Selected = false;
             Assert.Equal("", game.GetSelectedUserCheats());
             game.GameFolders[0].GameFiles[0].Cheats[0].Selected = true;
