@@ -37,6 +37,8 @@ namespace DSSaveEditor
 
         public override void DetachEditingControl()
         {
+            // The handler added when editing began is removed, so edits don't pile up handlers.
+            DataGridView.EditingControlShowing -= DataGridView_EditingControlShowing;
             // With no inner box there is nothing to write back.
             if (textBox == null)
                 return;

@@ -13,70 +13,83 @@ namespace DSSaveEditor
             string tempFileName = Path.GetTempFileName();
             File.Delete(tempFileName);
             ZipOutputStream outputStream = new ZipOutputStream(File.Create(tempFileName));
-            // With Zip64 off, entries get only standard ZIP headers.
-            outputStream.UseZip64 = UseZip64.Off;
-            // One 4 KB buffer is reused for every file copy.
-            byte[] buffer = new byte[0x1000];
-            foreach (string str2 in filePaths)
+            try
             {
-                FileStream inputStream = File.OpenRead(str2);
-                try
+                // With Zip64 off, entries get only standard ZIP headers.
+                outputStream.UseZip64 = UseZip64.Off;
+                // One 4 KB buffer is reused for every file copy.
+                byte[] buffer = new byte[0x1000];
+                foreach (string str2 in filePaths)
                 {
-                    ZipEntry entry = new ZipEntry(Path.GetFileName(str2));
-                    outputStream.PutNextEntry(entry);
-                    StreamUtils.Copy(inputStream, outputStream, buffer);
+                    FileStream inputStream = File.OpenRead(str2);
+                    try
+                    {
+                        ZipEntry entry = new ZipEntry(Path.GetFileName(str2));
+                        outputStream.PutNextEntry(entry);
+                        StreamUtils.Copy(inputStream, outputStream, buffer);
+                    }
+                    finally
+                    {
+                        inputStream.Close();
+                    }
                 }
-                finally
-                {
-                    inputStream.Close();
-                }
+                outputStream.Finish();
             }
-            outputStream.Finish();
-            outputStream.Close();
+            finally
+            {
+                outputStream.Close();
+            }
             return tempFileName;
         }
 
         public static string GetAsZipFile(string[] filePaths, OnZipProgress onProgress)
         {
-            // The returned path ends in ".zip" and so differs from the name GetTempFileName
-            // created.
-            string tempFileName = Path.GetTempFileName() + ".zip";
+            // The empty file that GetTempFileName created is deleted; the returned path is its
+            // name with ".zip" added.
+            string tempFileName = Path.GetTempFileName();
             File.Delete(tempFileName);
+            tempFileName += ".zip";
             ZipOutputStream outputStream = new ZipOutputStream(File.Create(tempFileName));
-            outputStream.UseZip64 = UseZip64.Off;
-            byte[] buffer = new byte[0x1000];
-            int progress = 0;
-            foreach (string str2 in filePaths)
+            try
             {
-                FileStream inputStream = File.OpenRead(str2);
-                string fileName = Path.GetFileName(str2);
-                try
+                outputStream.UseZip64 = UseZip64.Off;
+                byte[] buffer = new byte[0x1000];
+                int progress = 0;
+                foreach (string str2 in filePaths)
                 {
-                    ZipEntry entry;
-                    // Only files whose immediate parent folder is named "root" keep that folder in
-                    // the archive; all others go to the top level.
-                    if (Path.GetFileName(Path.GetDirectoryName(str2)) == "root")
+                    FileStream inputStream = File.OpenRead(str2);
+                    string fileName = Path.GetFileName(str2);
+                    try
                     {
-                        entry = new ZipEntry("root/" + fileName);
+                        ZipEntry entry;
+                        // Only files whose immediate parent folder is named "root" keep that folder in
+                        // the archive; all others go to the top level.
+                        if (Path.GetFileName(Path.GetDirectoryName(str2)) == "root")
+                        {
+                            entry = new ZipEntry("root/" + fileName);
+                        }
+                        else
+                        {
+                            entry = new ZipEntry(fileName);
+                        }
+                        outputStream.PutNextEntry(entry);
+                        StreamUtils.Copy(inputStream, outputStream, buffer);
+                        // Reported before the count is incremented, so 4 files give 0, 25, 50, 75 and
+                        // never 100. An empty array gives no callbacks.
+                        onProgress((progress * 100) / filePaths.Length);
                     }
-                    else
+                    finally
                     {
-                        entry = new ZipEntry(fileName);
+                        inputStream.Close();
                     }
-                    outputStream.PutNextEntry(entry);
-                    StreamUtils.Copy(inputStream, outputStream, buffer);
-                    // Reported before the count is incremented, so 4 files give 0, 25, 50, 75 and
-                    // never 100. An empty array gives no callbacks.
-                    onProgress((progress * 100) / filePaths.Length);
+                    progress++;
                 }
-                finally
-                {
-                    inputStream.Close();
-                }
-                progress++;
+                outputStream.Finish();
             }
-            outputStream.Finish();
-            outputStream.Close();
+            finally
+            {
+                outputStream.Close();
+            }
             return tempFileName;
         }
 
