@@ -19,12 +19,12 @@ namespace DSSaveEditor
                 outputStream.UseZip64 = UseZip64.Off;
                 // One 4 KB buffer is reused for every file copy.
                 byte[] buffer = new byte[0x1000];
-                foreach (string str2 in filePaths)
+                foreach (string filePath in filePaths)
                 {
-                    FileStream inputStream = File.OpenRead(str2);
+                    FileStream inputStream = File.OpenRead(filePath);
                     try
                     {
-                        ZipEntry entry = new ZipEntry(Path.GetFileName(str2));
+                        ZipEntry entry = new ZipEntry(Path.GetFileName(filePath));
                         outputStream.PutNextEntry(entry);
                         StreamUtils.Copy(inputStream, outputStream, buffer);
                     }
@@ -55,16 +55,16 @@ namespace DSSaveEditor
                 outputStream.UseZip64 = UseZip64.Off;
                 byte[] buffer = new byte[0x1000];
                 int progress = 0;
-                foreach (string str2 in filePaths)
+                foreach (string filePath in filePaths)
                 {
-                    FileStream inputStream = File.OpenRead(str2);
-                    string fileName = Path.GetFileName(str2);
+                    FileStream inputStream = File.OpenRead(filePath);
+                    string fileName = Path.GetFileName(filePath);
                     try
                     {
                         ZipEntry entry;
                         // Only files whose immediate parent folder is named "root" keep that folder in
                         // the archive; all others go to the top level.
-                        if (Path.GetFileName(Path.GetDirectoryName(str2)) == "root")
+                        if (Path.GetFileName(Path.GetDirectoryName(filePath)) == "root")
                         {
                             entry = new ZipEntry("root/" + fileName);
                         }
