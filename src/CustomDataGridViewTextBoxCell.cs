@@ -31,8 +31,6 @@ namespace DSSaveEditor
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-
-            _ = DataGridView.EditingControl;
         }
 
         public override void DetachEditingControl()
@@ -50,7 +48,7 @@ namespace DSSaveEditor
             base.DetachEditingControl();
             DataGridView.CurrentCell.Value = textBox.Text;
 
-            (editingControl as TextBox).Controls.Clear();
+            editingControl.Controls.Clear();
         }
 
 
@@ -67,7 +65,7 @@ namespace DSSaveEditor
             // The grid reuses one editing control. A box is built only when it hosts none.
             // Otherwise this cell's textBox stays as it was, and the sizing below is skipped while
             // it is null.
-            if ((DataGridView.EditingControl as TextBox).Controls.Count == 0)
+            if (DataGridView.EditingControl.Controls.Count == 0)
             {
                 textBox = new TextBox
                 {
@@ -78,13 +76,13 @@ namespace DSSaveEditor
                     | AnchorStyles.Top
                 };
 
-                Control contcont = new ContainerControl
+                Control container = new ContainerControl
                 {
                     Dock = DockStyle.Fill
                 };
 
-                contcont.Controls.Add(textBox);
-                (DataGridView.EditingControl as TextBox).Controls.Add(contcont);
+                container.Controls.Add(textBox);
+                DataGridView.EditingControl.Controls.Add(container);
 
                 // A null cell value becomes an empty string through interpolation.
                 textBox.Text = $"{this.DataGridView.CurrentCell.Value}";
@@ -108,9 +106,9 @@ namespace DSSaveEditor
 
             // Equal minimum, maximum and size pin the inner box to the editor width and 2 pixels
             // under its height, so layout cannot resize it.
-            this.textBox.MaximumSize = new System.Drawing.Size(this.DataGridView.CurrentCell.Size.Width - 10, (DataGridView.EditingControl as TextBox).Size.Height - 2);
-            this.textBox.MinimumSize = new System.Drawing.Size(this.DataGridView.CurrentCell.Size.Width - 10, (DataGridView.EditingControl as TextBox).Size.Height - 2);
-            this.textBox.Size = new System.Drawing.Size(this.DataGridView.CurrentCell.Size.Width - 10, (DataGridView.EditingControl as TextBox).Size.Height - 2);
+            this.textBox.MaximumSize = new System.Drawing.Size(this.DataGridView.CurrentCell.Size.Width - 10, DataGridView.EditingControl.Size.Height - 2);
+            this.textBox.MinimumSize = new System.Drawing.Size(this.DataGridView.CurrentCell.Size.Width - 10, DataGridView.EditingControl.Size.Height - 2);
+            this.textBox.Size = new System.Drawing.Size(this.DataGridView.CurrentCell.Size.Width - 10, DataGridView.EditingControl.Size.Height - 2);
 
             DataGridView.InvalidateRow(this.DataGridView.CurrentRow.Index);
 
@@ -153,8 +151,7 @@ namespace DSSaveEditor
                 // of the row is set to true, marking the cheat selected.
                 if (ccn.ShowDialog(DataGridView.Parent.Parent as Form) == DialogResult.OK)
                 {
-                    var tb = (sender as TextBox);
-                    tb.Text = ccn.SelectedCheat;
+                    (sender as TextBox).Text = ccn.SelectedCheat;
                     this.DataGridView.EditingControl.Text = ccn.SelectedCheat;
                     textBox.Text = ccn.SelectedCheat;
                     DataGridView.Rows[DataGridView.CurrentCell.RowIndex].Cells[0].Value = true;
